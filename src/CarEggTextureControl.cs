@@ -424,13 +424,13 @@ public class CarEggTextureControl : MonoBehaviour
 
     /// <summary>
     /// This is the egg counterpart of CheckForActiveCar. Slot n maps to EggAllButtons[n - 1] and
-    /// EggTextures[n - 1], and the selected slot comes from Constant.currentegg. EggAllButtons and
-    /// EggTextures also need at least 20 entries.
+    /// EggTextures[n - 1], the unlock flags from Constant.e1 to Constant.e20, and the selected slot
+    /// from Constant.currentegg. EggAllButtons and EggTextures also need at least 20 entries.
     /// </summary>
     void CheckForActiveEgg()
     {
 
-        if (PlayerPrefs.GetInt(Constant.c1).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e1).Equals(1))
         {
             EggAllButtons[0].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[0].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -448,7 +448,7 @@ public class CarEggTextureControl : MonoBehaviour
         }
 
 
-        if (PlayerPrefs.GetInt(Constant.c2).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e2).Equals(1))
         {
             EggAllButtons[1].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[1].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -465,7 +465,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c3).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e3).Equals(1))
         {
             EggAllButtons[2].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[2].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -482,7 +482,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c4).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e4).Equals(1))
         {
             EggAllButtons[3].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[3].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -499,7 +499,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c5).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e5).Equals(1))
         {
             EggAllButtons[4].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[4].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -516,7 +516,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c6).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e6).Equals(1))
         {
             EggAllButtons[5].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[5].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -533,7 +533,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c7).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e7).Equals(1))
         {
             EggAllButtons[6].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[6].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -550,7 +550,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c8).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e8).Equals(1))
         {
             EggAllButtons[7].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[7].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -567,7 +567,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c9).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e9).Equals(1))
         {
             EggAllButtons[8].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[8].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -584,7 +584,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c10).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e10).Equals(1))
         {
             EggAllButtons[9].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[9].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -601,7 +601,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c11).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e11).Equals(1))
         {
             EggAllButtons[10].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[10].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -618,7 +618,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c12).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e12).Equals(1))
         {
             EggAllButtons[11].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[11].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -635,7 +635,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c13).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e13).Equals(1))
         {
             EggAllButtons[12].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[12].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -652,7 +652,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c14).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e14).Equals(1))
         {
             EggAllButtons[13].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[13].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -669,7 +669,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c15).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e15).Equals(1))
         {
             EggAllButtons[14].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[14].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -686,7 +686,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c16).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e16).Equals(1))
         {
             EggAllButtons[15].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[15].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -703,7 +703,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c17).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e17).Equals(1))
         {
             EggAllButtons[16].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[16].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -720,7 +720,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c18).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e18).Equals(1))
         {
             EggAllButtons[17].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[17].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -737,7 +737,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c19).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e19).Equals(1))
         {
             EggAllButtons[18].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[18].transform.Find("CoinAndValue").gameObject.SetActive(false);
@@ -754,7 +754,7 @@ public class CarEggTextureControl : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt(Constant.c20).Equals(1))
+        if (PlayerPrefs.GetInt(Constant.e20).Equals(1))
         {
             EggAllButtons[19].transform.Find("Lock").gameObject.SetActive(false);
             EggAllButtons[19].transform.Find("CoinAndValue").gameObject.SetActive(false);
