@@ -57,7 +57,8 @@ public class GameOver : MonoBehaviour {
                 screenTexture.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
 				screenTexture.Apply ();
 
-                // Submits the saved best score, not this run's score.
+                // Submits the saved best score, not this run's score. OnScoreSubmited reports the result.
+                GooglePlayManager.ActionScoreSubmited += OnScoreSubmited;
                 GooglePlayManager.Instance.SubmitScoreById("LEADERBOARD_ID_BEST_SCORE", (long)PlayerPrefs.GetInt(Constant.BestScore), string.Empty);
 
 				SmoothFollow.Instance.check = false;
