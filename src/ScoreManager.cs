@@ -6,8 +6,8 @@ using UnityEngine.UI;
 public class ScoreManager : MonoBehaviour
 {
 	/// <summary>
-	/// Separate from CloneTrack.currentScoreVal. This class never resets it, so it carries across
-	/// scene loads.
+	/// Separate from CloneTrack.currentScoreVal. Statics survive scene reloads, so Start resets it
+	/// for each run.
 	/// </summary>
 	public static int currentScoreVal = 0;
 
@@ -18,8 +18,8 @@ public class ScoreManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        
-        
+        currentScoreVal = 0;
+        bestScoreVal = PlayerPrefs.GetInt(Constant.BestScore);
     }
 
     // Update is called once per frame
