@@ -1,5 +1,5 @@
-// The start: does the engine's part for the game's scripts. It builds and loads "TempScene 1", then
-// runs the commands read from standard input, one a line (README.md lists them).
+// The start: does the engine's part for the game's scripts. It builds and loads "TempScene 1", runs
+// its first frame, then runs the commands read from standard input, one a line (README.md lists them).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -14,6 +14,7 @@ public static class Program
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         Host.Register(TempScene.Name, TempScene.Build);
         SceneManager.LoadScene(TempScene.Name);
+        Host.Frame();
         Host.Frame();
         string line;
         while ((line = Console.ReadLine()) != null)

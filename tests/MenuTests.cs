@@ -114,10 +114,9 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void LeaderboardsAndAchievementsShowWhatThePlayerHas()
+    public void LeaderboardsLoadAndShowTheSubmittedBest()
     {
         Frames(1);
-        Assert.Contains("Total Achievements:" + GooglePlayManager.Instance.Achievements.Count, Printed());
         Do("trigger Car Ramp");
         long best = GooglePlayManager.Instance.GetLeaderBoard("LEADERBOARD_ID_BEST_SCORE").GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL).LongScore;
         Printed();
@@ -125,27 +124,49 @@ public class MenuTests : GameTest
         string printed = Printed();
         Assert.Contains("leaderboards loaded: LEADERBOARD_ID_BEST_SCORE " + best, printed);
         Assert.Contains("leaderboards shown: LEADERBOARD_ID_BEST_SCORE " + best, printed);
+    }
+
+    [Fact]
+    public void AchievementsAreCountedAtStartAndShown()
+    {
+        Frames(1);
+        Assert.Contains("Total Achievements:" + GooglePlayManager.Instance.Achievements.Count, Printed());
         Do("click Canvas OnShowAchievements");
         Assert.Contains("Google Play: achievements shown:", Printed());
     }
 
     [Fact]
-    public void AdsAndPurchaseFollowTheRemoveAdsSetting()
+    public void RewardedVideoShowsUnlessAdsAreRemoved()
     {
         Frames(1);
         Printed();
-        Do("click Canvas StartVideoRewardAd", "click Canvas OnInAppPurchase");
-        string printed = Printed();
-        Assert.Contains("AdMob: rewarded video shown", printed);
-        Assert.Contains("Billing: purchase of com.example.wikedroad not completed: unpaid", printed);
-        Assert.Equal(0, PlayerPrefs.GetInt("ads"));
-
+        Do("click Canvas StartVideoRewardAd");
+        Assert.Contains("AdMob: rewarded video shown", Printed());
         Prefs(("ads", 1));
-        Do("click Canvas StartVideoRewardAd", "click Canvas OnInAppPurchase", "trigger Car Ramp");
-        printed = Printed();
-        Assert.DoesNotContain("AdMob", printed);
+        Do("click Canvas StartVideoRewardAd");
+        Assert.DoesNotContain("AdMob", Printed());
+    }
+
+    [Fact]
+    public void RemoveAdsAsksBillingWhichAnswersUnpaidOrSaysItIsBought()
+    {
+        Do("click Canvas OnInAppPurchase");
+        Assert.Contains("Billing: purchase of com.example.wikedroad not completed: unpaid", Printed());
+        Assert.Equal(0, PlayerPrefs.GetInt("ads"));
+        Prefs(("ads", 1));
+        Do("click Canvas OnInAppPurchase");
+        string printed = Printed();
         Assert.DoesNotContain("Billing", printed);
         Assert.Contains("Dialog: Product Purchased You have already purchased this item (Remove Ads)", printed);
+    }
+
+    [Fact]
+    public void NoBannerOnceAdsAreRemoved()
+    {
+        Prefs(("ads", 1));
+        Play();
+        Do("trigger Car Ramp", "click Car GameOverClose");
+        Assert.DoesNotContain("AdMob: banner", Printed());
     }
 
     [Fact]
