@@ -63,7 +63,8 @@ public static class Program
                 }
                 break;
             case "show" when Find(rest) is GameObject shown:
-                Console.WriteLine(shown.name + " active " + shown.activeInHierarchy + " position " + shown.transform.position);
+                string hidden = shown.activeSelf && !shown.activeInHierarchy ? " (hidden by a parent)" : "";
+                Console.WriteLine(shown.name + " active " + shown.activeSelf + hidden + " position " + shown.transform.position);
                 foreach (Component c in shown.GetComponents<Component>())
                 {
                     Console.WriteLine("  " + Describe(c));
