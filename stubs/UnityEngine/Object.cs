@@ -25,7 +25,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Copies a hierarchy with its components. Fields that point into the original point at the
-        /// copies; [NonSerialized] fields are left at their defaults. The copy wakes once it is whole.
+        /// copies; [NonSerialized] fields keep the values a new component has. The copy wakes once whole.
         /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
