@@ -82,7 +82,6 @@ public static class TempScene
         var follow = camera.AddComponent<SmoothFollow>();
         follow.target = car.transform;
         follow.aui = ui;
-        follow.ChooseCar = ui.ChooseCarUI;
 
         GameObject egg = Make("Watermalon", null, typeof(Rigidbody), typeof(Renderer), typeof(FreezeRotation));
         egg.transform.position = new Vector3(0.32f, 11.22f, 0);
