@@ -33,6 +33,7 @@ public class ShopTests : GameTest
         Frames(30);
         Assert.Equal("Car3", CarTexture.name);
         Assert.Equal(-0.81f, Find("Car").transform.position.x, 3);
+        Assert.Equal(0.32f, Find("Watermalon").transform.position.x, 3);
 
         Load();
         Frames(1);

@@ -37,7 +37,7 @@ public class LTDescr
         return this;
     }
 
-    /// <summary>Advances the tween; true once it has ended.</summary>
+    /// <summary>Advances the tween; true once it has ended (the driver then runs onComplete).</summary>
     internal bool Advance(float dt)
     {
         if (!begun)
@@ -54,7 +54,6 @@ public class LTDescr
             return false;
         }
         write(ease == LeanTweenType.punch || ease == LeanTweenType.easeShake ? from : to);
-        onComplete?.Invoke();
         return true;
     }
 
@@ -82,15 +81,17 @@ public class LeanTween : MonoBehaviour
     static readonly List<LTDescr> tweens = new List<LTDescr>();
     static LeanTween driver;
 
-    /// <summary>Tweens of destroyed objects are dropped; tweens added meanwhile start next frame.</summary>
+    /// <summary>
+    /// Advances every tween, then runs the callbacks of those that ended. Tweens of destroyed objects
+    /// are dropped; tweens added meanwhile start next frame.
+    /// </summary>
     void Update()
     {
-        foreach (LTDescr tween in tweens.ToArray())
+        List<LTDescr> ended = tweens.FindAll(tween => tween.target && tween.Advance(Time.deltaTime));
+        tweens.RemoveAll(tween => !tween.target || ended.Contains(tween));
+        foreach (LTDescr tween in ended)
         {
-            if (!tween.target || tween.Advance(Time.deltaTime))
-            {
-                tweens.Remove(tween);
-            }
+            tween.onComplete?.Invoke();
         }
     }
 
