@@ -50,6 +50,7 @@ public static class TempScene
 
         Text[] current = { ui.RunCurrentScore.GetComponent<Text>(), ui.GameOverScore.GetComponent<Text>() };
         Text[] best = { ui.MainScore.GetComponent<Text>(), overBest.GetComponent<Text>(), ui.BestScore.GetComponent<Text>() };
+        foreach (Text text in current) text.text = "0";
 
         GameObject camera = Make("Main Camera", null, typeof(Camera));
         camera.transform.position = new Vector3(-9.33f, 10.35f, 44.63f);
@@ -128,6 +129,7 @@ public static class TempScene
         // Effects, far from the track; the explosion pushes the spare TempCar beside it.
         GameObject explosion = Make("Explosion", null, typeof(ParticleSystem), typeof(ParticleSystemMultiplier), typeof(ExplosionPhysicsForce));
         explosion.transform.position = new Vector3(200, 0, 0);
+        explosion.GetComponent<ParticleSystemMultiplier>().multiplier = 2;
         GameObject fire = Make("Fire", null, typeof(ParticleSystem), typeof(ExtinguishableParticleSystem));
         fire.transform.position = new Vector3(0, 0, -100);
         Make("Light", fire.transform, typeof(Light), typeof(FireLight));

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.Effects;
 using Xunit;
 
 /// <summary>Themes, decorations, the spare drive scripts and the effects.</summary>
@@ -86,7 +85,6 @@ public class SceneryTests : GameTest
     [Fact]
     public void EffectsPushScaleExtinguishFlickerAndPlaySmoke()
     {
-        Get<ParticleSystemMultiplier>("Explosion").multiplier = 2;
         Frames(2);
         var explosion = Get<ParticleSystem>("Explosion");
         Assert.Equal(new[] { 2, 2, 1.5f }, new[] { explosion.startSize, explosion.startSpeed, explosion.startLifetime });
