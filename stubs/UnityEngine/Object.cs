@@ -94,8 +94,6 @@ namespace UnityEngine
             }
             return value;
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -189,7 +187,7 @@ namespace UnityEngine
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
         public string tag => owner.tag;
-        public override string name { get => owner.name; set => owner.name = value; }
+        public override string name => owner.name;
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
@@ -255,11 +253,7 @@ namespace UnityEngine
             set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Vector3 forward => rotation * Vector3.forward;
         public int childCount => children.Count;
