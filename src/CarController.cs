@@ -14,7 +14,7 @@ public class CarController : MonoBehaviour {
 	private bool tap = false;
 
 	/// <summary>
-	/// Without a tap, speed resets to 1 every physics step. Holding gas adds 0.007 per step.
+	/// Without a tap the car stands: speed resets to 0 every physics step. Holding gas adds 0.007 per step.
 	/// </summary>
 	void FixedUpdate() {
 
@@ -22,14 +22,16 @@ public class CarController : MonoBehaviour {
 			xspeep += power;
 		}
 		if (!tap) {
-			xspeep = 1;
+			xspeep = 0;
 		}
 	}
 
 	void Update() {
-		// Speed falls to 97% each rendered frame, so 1 becomes about 0.94 after two frames.
-		xspeep *= friction;
-		transform.Translate (Vector3.forward*xspeep);
+		// Speed falls to 97% and the car moves by it once per physics step's worth of frame time,
+		// so it covers the same ground at any frame rate.
+		float steps = Time.deltaTime / Time.fixedDeltaTime;
+		xspeep *= Mathf.Pow (friction, steps);
+		transform.Translate (Vector3.forward*xspeep*steps);
 	}
 		
 	public  void onGas() {

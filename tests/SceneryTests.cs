@@ -58,11 +58,15 @@ public class SceneryTests : GameTest
         Transform spare = Find("CarController").transform;
         float z = spare.position.z;
         Frames(1);
-        Assert.Equal(0.97f, spare.position.z - z, 3);
+        Assert.Equal(0, spare.position.z - z);
         Do("click CarController onGas", "frames 10");
         z = spare.position.z;
         Frames(1);
-        Assert.True(spare.position.z - z < 0.9f);
+        float step = spare.position.z - z;
+        Frames(10);
+        z = spare.position.z;
+        Frames(1);
+        Assert.True(spare.position.z - z > step);
 
         var wheel = Get<Rigidbody>("TestCar/wRL");
         Do("click TestCar onGas", "frames 1");

@@ -205,6 +205,8 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
+        /// <summary>Each frame runs one physics step, so a step spans the frame's time.</summary>
+        public static float fixedDeltaTime => deltaTime;
         public static float timeScale { get; set; } = 1;
     }
 

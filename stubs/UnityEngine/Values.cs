@@ -137,6 +137,8 @@ namespace UnityEngine
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
+        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
+
         /// <summary>Smooth noise in 0..1: a hashed value at each whole point, eased between them.</summary>
         public static float PerlinNoise(float x, float y)
         {
