@@ -71,7 +71,7 @@ public class CloneTrack : MonoBehaviour {
             plus++;
             // plus counts ramps spawned this run, and each new ramp's pole shows its number.
             car.transform.Find("DistancePolePart01").Find("NextScore").GetComponent<TextMesh>().text = plus.ToString();
-            if (car.transform.Find("Coin").gameObject != null)
+            if (car.transform.Find("Coin") != null)
             {
                 if (RandomVal < 50)
                 {
@@ -91,7 +91,9 @@ public class CloneTrack : MonoBehaviour {
         if(clone.gameObject.tag == "RampDestroy")
         {
             // This destroy trigger is a direct child of the ramp, while the hill, stone and snow
-            // triggers sit two levels down, so those remove the grandparent.
+            // triggers sit two levels down, so those remove the grandparent. The snow's own
+            // material copy, made when the ramp spawned, goes with it.
+            Destroy(clone.gameObject.transform.parent.Find("Snow01").GetComponent<Renderer>().material);
             Destroy(clone.gameObject.transform.parent.gameObject);
         }
 
