@@ -11,8 +11,8 @@ public class FreezeRotation : MonoBehaviour {
     void FixedUpdate ()
     {
         // Reapplied every physics step, so the Y angle stays at 90 and Z at 0 whatever physics
-        // does.
-        transform.rotation = Quaternion.Euler(transform.rotation.x, 90, 0);
+        // does, while X keeps its angle.
+        transform.rotation = Quaternion.Euler(transform.eulerAngles.x, 90, 0);
     }
 
 }
