@@ -81,6 +81,11 @@ public class AnimateUI : MonoBehaviour {
 		AndroidAdMobController.Instance.LoadRewardedVideo();
 	}
 
+	private void OnDestroy()
+	{
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 /// <summary>
 /// Each element snaps to its shown spot with a zero-duration tween, then slides out over 0.8 s.
 /// Only the logo tween fires tweenFinished, which swaps to the in-game UI.

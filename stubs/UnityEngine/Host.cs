@@ -177,11 +177,16 @@ namespace UnityEngine
                     Remove(child.gameObject);
                 }
                 g.transform.SetParent(null);
+                foreach (MonoBehaviour script in g.GetComponents<MonoBehaviour>())
+                {
+                    if (script.awoken) Call(script, "OnDestroy", new object[0]);
+                }
                 g.components.ForEach(c => c.destroyed = true);
                 all.Remove(g);
             }
             else if (obj is Component c && c.gameObject)
             {
+                if (c is MonoBehaviour script && script.awoken) Call(script, "OnDestroy", new object[0]);
                 c.gameObject.components.Remove(c);
             }
             obj.destroyed = true;
